@@ -165,6 +165,7 @@ public class MainMenu : MonoBehaviour {
             if (SelectLevel) {
                 for (int i = 0; i < LevelAmount.Length; i++) {
                     if (GUILayout.Button("Level " + (i + 1))) {
+                        PlayerPrefs.SetInt("Level", i + 1);
                         Application.LoadLevel("Level" + (i + 1));
                     }
                 }

@@ -25,7 +25,7 @@ public class SnowBall : MonoBehaviour
 		public Color Ghost;
 		
 		/// <summary>
-		/// Count of enemies this ball has hit; it multiplies XP and score, so the third hit gives
+		/// Count of enemies this shot has hit; it multiplies XP and score, so the third hit gives
 		/// three times the enemy's XPGive.
 		/// </summary>
 		private int HitEnemies = 0;
@@ -64,6 +64,7 @@ public class SnowBall : MonoBehaviour
 	void OnEnable()
 	{
 				ScoreToAdd = 0;
+				HitEnemies = 0;
 				powerType = PowerSType.Regular;
 				// Starts the lifetime countdown each time the pool reactivates the ball.
 				StartCoroutine(Pooling(PoolAfter));

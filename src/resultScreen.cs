@@ -101,7 +101,7 @@ public class resultScreen : MonoBehaviour {
                                 });
                             }
 
-                            if(PlayerPrefs.GetInt("Score") >= 8000){
+                            if(Score >= 8000){
                                 Social.ReportProgress("YOUR_ACHIEVEMENT_ID_8K", 100.0, (bool successT) => {
                                 });
                             }
@@ -126,7 +126,7 @@ public class resultScreen : MonoBehaviour {
             GUILayout.EndArea();
 
             if(GUI.Button(RetryRect, "Retry?")){
-                Application.LoadLevel("Level"+Level);
+                Application.LoadLevel("Level"+PlayerPrefs.GetInt("Level"));
             }
 
             if(GUI.Button(MainMenuRect, "Main Menu")){
