@@ -1,7 +1,9 @@
 /*
  * Starts the game as a player would: `full` picks the full edition, `android` runs as an Android
  * device. Then it reads one command a line from standard input:
- *   click TEXT [N] | click "TEXT" [N]   the N-th button of that text or texture (1 by default)
+ *   click TEXT [N] | click "TEXT" [N]   the N-th button of that text or texture (1 by default; quote
+ *                                       a text that ends in a number); it and slide run one frame
+ *                                       more, to draw what follows
  *   slide N VALUE                       the N-th slider
  *   mouse X Y                           screen pixels, origin bottom left
  *   fire | wait SECONDS | show | pause on|off | quit
@@ -39,20 +41,16 @@ public static class Game
 		{
 			case "show": return Show();
 			case "click":
-				string text = rest;
-				int n = 1;
-				if (rest.StartsWith("\""))
-				{
-					int end = rest.IndexOf('"', 1);
-					text = rest.Substring(1, end - 1);
-					string after = rest.Substring(end + 1).Trim();
-					if (after.Length > 0) n = int.Parse(after);
-				}
-				Engine.Click(text, n);
+				int end = rest.StartsWith("\"") ? rest.IndexOf('"', 1) : rest.LastIndexOf(' ');
+				int n;
+				if (end < 0 || !int.TryParse(rest.Substring(end + 1), out n)) { n = 1; end = rest.Length; }
+				Engine.Click(rest.Substring(0, end).Trim('"'), n);
+				seconds *= 2;
 				break;
 			case "slide":
 				string[] slide = rest.Split(' ');
 				Engine.Slide(int.Parse(slide[0]), Number(slide[1]));
+				seconds *= 2;
 				break;
 			case "mouse":
 				string[] xy = rest.Split(' ');

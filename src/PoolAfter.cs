@@ -9,7 +9,7 @@ public class PoolAfter : MonoBehaviour {
     public float PoolAft = 5f;
 
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
         StartCoroutine(Pooling());
 	}
 
