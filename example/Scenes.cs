@@ -54,6 +54,16 @@ public static class Scenes
 		g.AddComponent<SoundHandler>().soundType = type;
 	}
 
+	static OptionsMenu Options(GameObject g, GUISkin skin)
+	{
+		g.AddComponent<AudioSource>();
+		OptionsMenu options = g.AddComponent<OptionsMenu>();
+		options.guiSkin = skin;
+		options.Select = Named<AudioClip>("Select");
+		options.enabled = false;
+		return options;
+	}
+
 	static void MainMenuScene()
 	{
 		GUISkin skin = Skin();
@@ -71,14 +81,9 @@ public static class Scenes
 		howTo.mainMenu = main;
 		howTo.Showcase = Named<Texture2D>("Showcase");
 		howTo.enabled = false;
-		menu.AddComponent<AudioSource>();
-		OptionsMenu options = menu.AddComponent<OptionsMenu>();
-		options.guiSkin = skin;
-		options.mainMenu = main;
-		options.Select = Named<AudioClip>("Select");
-		options.enabled = false;
 		main.playMenu = howTo;
-		main.optionMenu = options;
+		main.optionMenu = Options(menu, skin);
+		main.optionMenu.mainMenu = main;
 		menu.AddComponent<AndroidCheck>();
 		Make("GAv3", 0, 0).AddComponent<GoogleAnalytics>();
 		Camera();
@@ -156,12 +161,7 @@ public static class Scenes
 		score.Quit = Named<Texture2D>("Quit");
 		score.LBTime = "LEADERBOARD_ID_TIME";
 		score.LBPresent = "LEADERBOARD_ID_PRESENTS";
-		main.AddComponent<AudioSource>();
-		OptionsMenu options = main.AddComponent<OptionsMenu>();
-		options.InGame = true;
-		options.guiSkin = skin;
-		options.Select = Named<AudioClip>("Select");
-		options.enabled = false;
+		Options(main, skin).InGame = true;
 		main.AddComponent<AndroidCheck>();
 
 		GameObject player = Make("Player", -6.5f, -3);
