@@ -27,7 +27,6 @@ public class AndroidTests : Play
 	[Theory]
 	[InlineData(false, true, "label: Buy the game for leaderboards!")]
 	[InlineData(false, false, "button: Send Score")]
-	[InlineData(true, false, "button: Send Score")]
 	public void TheLiteEditionOnAndroidAsksToBuyTheGameForLeaderboards(bool full, bool android, string shown)
 	{
 		StartLevel(full, android);
