@@ -102,8 +102,11 @@ public class LevelTests : Play
 			Do("wait 0.02");
 			foreach (EnemyHandler e in Engine.SceneObjects.Select(g => g.GetComponent<EnemyHandler>()).Where(e => e != null))
 			{
-				if (!seen.Contains(e)) Assert.True(e.transform.position.x > 8.5f);
-				if (!seen.Contains(e)) seen.Add(e);
+				if (!seen.Contains(e))
+				{
+					Assert.True(e.transform.position.x > 8.5f);
+					seen.Add(e);
+				}
 				grounded |= e.Grounded;
 				faster |= e.SpeedUpBy > 1.8f;
 			}
