@@ -2,8 +2,8 @@
  * Starts the game as a player would: `full` picks the full edition, `android` runs as an Android
  * device. Then it reads one command a line from standard input:
  *   click TEXT [N] | click "TEXT" [N]   the N-th button of that text or texture (1 by default; quote
- *                                       a text that ends in a number); it and slide run one frame
- *                                       more, to draw what follows
+ *                                       a text that ends in a number); it, slide and fire run one
+ *                                       frame more, to draw or shoot what follows
  *   slide N VALUE                       the N-th slider
  *   mouse X Y                           screen pixels, origin bottom left
  *   fire | wait SECONDS | show | pause on|off | quit
@@ -56,7 +56,7 @@ public static class Game
 				string[] xy = rest.Split(' ');
 				Engine.mouse = new Vector3(Number(xy[0]), Number(xy[1]), 0);
 				break;
-			case "fire": Engine.fire = true; break;
+			case "fire": Engine.fire = true; seconds *= 2; break;
 			case "wait": seconds = Math.Max(seconds, Number(rest)); break;
 			case "pause": Engine.Pause(rest == "on"); break;
 			case "quit": Application.Quit(); return "";

@@ -14,6 +14,7 @@ public class EnemyHandler : MonoBehaviour {
     public LayerMask layMask;
 
     private bool isGold;
+    private int jumpchanceStart;
 
     public GameObject Particles;
     public GameObject SnowBall;
@@ -52,6 +53,7 @@ public class EnemyHandler : MonoBehaviour {
         spawnHandle = GameObject.Find("SpawnEnemy").GetComponent<SpawnHandler>();
         mainObj = GameObject.Find("Main").GetComponent<ScoreHandler>();
         anim = GetComponent<Animator>();
+        jumpchanceStart = jumpchance;
     }
 
     void OnDisable() {
@@ -80,6 +82,8 @@ public class EnemyHandler : MonoBehaviour {
 
         Health = HealthMax;
         movespeed = movespeedMax;
+        jumpchance = jumpchanceStart;
+        isGold = false;
         transform.parent.gameObject.collider2D.enabled = true;
         canBeHit = true;
 
@@ -136,7 +140,7 @@ public class EnemyHandler : MonoBehaviour {
             }
         }
 
-        if (Health <= 0) {
+        if (Health <= 0 && transform.parent.gameObject.collider2D.enabled) {
             movespeed = 0.0f;
             StopCoroutine("ColorSwap");
             renderer.material.color = Flash[1];

@@ -63,6 +63,7 @@ public class MainMenu : MonoBehaviour {
         if (gameType == Type.free) {
             if (Advertisement.availableCount > 0) {
                 Advertisement.Show();
+                EnableGUI("o");
             } else {
                 EnableGUI("o");
             }

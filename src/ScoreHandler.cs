@@ -128,6 +128,7 @@ public class ScoreHandler : MonoBehaviour {
                             Debug.Log("It's K" + successK);
                         });
                 }
+                ScoreSaveManager.saveManager.EShot = 0;
                 ScoreSaveManager.saveManager.SavePlayerData();
                 Application.LoadLevel("Results");
             }

@@ -59,7 +59,7 @@ public class ShopHandler : MonoBehaviour {
                     ScoreSaveManager.saveManager.ChristmasLightsEnabled = false;
                 }
             }
-            if(!ScoreSaveManager.saveManager.ChristmasLightsEnabled){
+            else if(!ScoreSaveManager.saveManager.ChristmasLightsEnabled){
                 if(GUILayout.Button("Turn On")){
                     ScoreSaveManager.saveManager.ChristmasLightsEnabled = true;
                 }
@@ -85,7 +85,7 @@ public class ShopHandler : MonoBehaviour {
                     ScoreSaveManager.saveManager.ChineseCannonEnabled = false;
                 }
             }
-            if(!ScoreSaveManager.saveManager.ChineseCannonEnabled){
+            else if(!ScoreSaveManager.saveManager.ChineseCannonEnabled){
                 if(GUILayout.Button("Turn On")){
                     ScoreSaveManager.saveManager.ChineseCannonEnabled = true;
                 }

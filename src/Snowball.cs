@@ -136,7 +136,7 @@ public class SnowBall : MonoBehaviour
 				//Powers Reactions//
 									if(powerType == PowerSType.Ice)
 									{
-											part = Instantiate(particle, transform.position, new Quaternion(270, 0, 0, 0)) as ParticleSystem;
+											part = Instantiate(particle, transform.position, Quaternion.Euler(270, 0, 0)) as ParticleSystem;
 											part.startColor = Ice;
 											part.transform.parent = transform;
 											coll.gameObject.GetComponentInChildren<EnemyHandler>().movespeed /= IceDivi;
@@ -144,7 +144,7 @@ public class SnowBall : MonoBehaviour
 
 									if(powerType == PowerSType.Fire)
 									{
-											part = Instantiate (particle, transform.position, new Quaternion(270, 0, 0, 0)) as ParticleSystem;
+											part = Instantiate (particle, transform.position, Quaternion.Euler(270, 0, 0)) as ParticleSystem;
 											part.startColor = Fire;
 											part.transform.parent = transform;
 											Dam *= 2;
@@ -152,7 +152,7 @@ public class SnowBall : MonoBehaviour
 
 									if(powerType == PowerSType.Ghost)
 									{
-											part = Instantiate (particle, transform.position, new Quaternion(270, 0, 0, 0)) as ParticleSystem;
+											part = Instantiate (particle, transform.position, Quaternion.Euler(270, 0, 0)) as ParticleSystem;
 											part.startColor = Ghost;
 											part.transform.parent = transform;
 								
@@ -160,6 +160,8 @@ public class SnowBall : MonoBehaviour
 					
 									audio.PlayOneShot(hit);
 									coll.gameObject.GetComponentInChildren<EnemyHandler>().Damage(Dam);
+									if(powerType == PowerSType.Fire)
+											Dam /= 2;
 
 									// The cast applies before the integer division. Example: a
 									// second hit (HitEnemies 2) on an enemy with movespeed 57.8
@@ -182,7 +184,7 @@ public class SnowBall : MonoBehaviour
 								TextChangedSize = TextSize;
 					
 								StopCoroutine("RevertS");
-								StartCoroutine(RevertS());
+								StartCoroutine("RevertS");
 					}
 							
 							if(PlayerPrefs.GetInt("TextDynam") == 1)

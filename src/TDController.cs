@@ -14,6 +14,7 @@ public class TDController : MonoBehaviour
 		public SpawnHandler spawnHand;
 		public PowerSType snowPower;
 		private float NextShoot;
+		private bool fireDown;
 		public int Level;
 		public int XP;
 		public AudioClip shoot;
@@ -68,6 +69,10 @@ public class TDController : MonoBehaviour
 	void Update () 
 	{
 				NextShoot -= Time.deltaTime;
+				// A click is read here, where no frame is skipped, and taken by the next physics step;
+				// while time is stopped no physics step runs, so no click is kept.
+				if (Input.GetButtonDown ("Fire1") && Time.timeScale > 0)
+						fireDown = true;
 
 				if(PlayerPrefs.GetInt("Mode") == 1)
 				{
@@ -110,8 +115,9 @@ public class TDController : MonoBehaviour
 
 		//Spawing Snowball//
 
-		if (Input.GetButtonDown ("Fire1")) 
+		if (fireDown)
 		{
+				fireDown = false;
 				// NextShoot counts down in Update; firing also waits while EnterGUI is true.
 				if(NextShoot <= 0 && EnterGUI == false)
 				{

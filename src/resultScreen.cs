@@ -43,6 +43,7 @@ public class resultScreen : MonoBehaviour {
             Debug.Log(Advertisement.availableCount);
             if(Advertisement.availableCount > 0){
                 Advertisement.Show();
+                EnableGUI("o");
             }
             else{
                 EnableGUI("o");

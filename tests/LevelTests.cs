@@ -53,10 +53,11 @@ public class LevelTests : Play
 		Assert.Equal(PowerSType.Regular, player.snowPower);
 
 		Do("click \"Fire X1\"");
-		EnemyHandler giant = Target(0, 1, 3);
-		Shoot(giant.transform.position);
+		EnemyHandler giant = Target(-3.25f, -1.5f, 3), next = Target(0, 0, 3);
+		Shoot(Vector3.zero);
 		Do("wait 1.5");
 		Assert.Equal(0, giant.Health);
+		Assert.Equal(0, next.Health);
 	}
 
 	[Fact]
@@ -76,6 +77,7 @@ public class LevelTests : Play
 		Assert.Equal(stopped, second.transform.position);
 		Do("wait 4.5");
 		Assert.False(second.transform.parent.gameObject.activeSelf);
+		Assert.Equal(2, Save.EShot);
 	}
 
 	[Fact]
@@ -114,6 +116,20 @@ public class LevelTests : Play
 		Assert.Contains(seen, e => e.Type == enemyType.Flying);
 		Assert.Contains(seen, e => e.Type == enemyType.Ground);
 		Assert.True(grounded && faster);
+	}
+
+	[Fact]
+	public void AGoldEnemyBackFromThePoolRollsAgainFromItsOwnJumpChance()
+	{
+		StartLevel();
+		EnemyHandler elf = Target(0, 0, 1);
+		elf.GoldChance = 1;
+		for (int i = 0; i < 2; i++)
+		{
+			GameObjectPoolManager.current.DestroyObject(elf.transform.parent.gameObject);
+			Assert.Same(elf, Target(0, 0, 1));
+		}
+		Assert.Equal(5, elf.jumpchance);
 	}
 
 	[Fact]
@@ -166,6 +182,7 @@ public class LevelTests : Play
 		Assert.Equal("Results", Application.loadedLevelName);
 		Assert.Equal(2, Save.Score);
 		Assert.Equal(2, Save.Level);
+		Assert.Equal(0, Save.EShot);
 	}
 
 	[Fact]
