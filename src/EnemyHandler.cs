@@ -122,7 +122,7 @@ public class EnemyHandler : MonoBehaviour {
 
         if (Type == enemyType.Ground) {
             transform.parent.gameObject.rigidbody2D.velocity = transform.TransformDirection(new Vector3(-Speed, 0.0f, 0.0f));
-            Grounded = (bool)Physics2D.Raycast(transform.position, -transform.up, GroundCheck, layMask);
+            Grounded = Physics2D.Raycast(transform.position, -transform.up, GroundCheck, layMask);
             if (Grounded && canJump) { //Interger Random
                 int JumpChance = Random.Range(0, jumpchance);
                 if (JumpChance == (jumpchance / 2)) {

@@ -92,9 +92,9 @@ public class SpawnHandler : MonoBehaviour {
         }
 
         if (EToSpawn == 0) {
-            GameObject Column = GameObjectPoolManager.current.CreateObject(Enemies[EToSpawn], transform.position + new Vector3(0.0f, Random.Range(-Area, Area), 0.0f), transform.rotation, false);
+            GameObjectPoolManager.current.CreateObject(Enemies[EToSpawn], transform.position + new Vector3(0.0f, Random.Range(-Area, Area), 0.0f), transform.rotation, false);
         } else {
-            GameObject Colum = GameObjectPoolManager.current.CreateObject(Enemies[EToSpawn], transform.position + new Vector3(0.0f, -Area, 0.0f), transform.rotation, false);
+            GameObjectPoolManager.current.CreateObject(Enemies[EToSpawn], transform.position + new Vector3(0.0f, -Area, 0.0f), transform.rotation, false);
         }
     }
 }

@@ -111,7 +111,6 @@ public class TDController : MonoBehaviour
 		// below, toward the mouse.
 		float Angle = Mathf.Atan2 (WorldPosition.y - Cannon.transform.position.y, WorldPosition.x - Cannon.transform.position.x) * Mathf.Rad2Deg - 90; 
 		Cannon.transform.eulerAngles = new Vector3 (0, 0, Angle); 
-		float mouseDis = (Input.mousePosition - Camera.main.WorldToScreenPoint (Cannon.transform.position)).magnitude;
 
 		//Spawing Snowball//
 
