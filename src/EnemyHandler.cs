@@ -9,7 +9,7 @@ public class EnemyHandler : MonoBehaviour {
     public bool Grounded;
     public enemyType Type;
 
-    Vector3 Scal;
+    Vector3 parentScale;
 
     public LayerMask layMask;
 
@@ -57,12 +57,12 @@ public class EnemyHandler : MonoBehaviour {
     }
 
     void OnDisable() {
-        transform.parent.localScale = Scal;
+        transform.parent.localScale = parentScale;
         SpawnHandler.onSpeedUp -= SpeedUp;
     }
 
     public void OnEnable() {
-        Scal = transform.parent.localScale;
+        parentScale = transform.parent.localScale;
         List<GameObject> childs = new List<GameObject>();
         foreach (Transform child in transform) {
             childs.Add(child.gameObject);
@@ -132,8 +132,8 @@ public class EnemyHandler : MonoBehaviour {
             if (canShoot && GameObject.Find("SnowBall(Clone)")) {
                 int TChance = Random.Range(0, throwChance);
                 if (TChance == (throwChance / 2)) {
-                    GameObject Column = Instantiate(SnowBall, transform.position, transform.rotation) as GameObject;
-                    Column.rigidbody2D.AddForce((GameObject.Find("SnowBall(Clone)").transform.position - transform.position) * throwspeed);
+                    GameObject thrownBall = Instantiate(SnowBall, transform.position, transform.rotation) as GameObject;
+                    thrownBall.rigidbody2D.AddForce((GameObject.Find("SnowBall(Clone)").transform.position - transform.position) * throwspeed);
                     canShoot = false;
                     StartCoroutine(Change());
                 }

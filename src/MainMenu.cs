@@ -3,7 +3,7 @@ using GooglePlayGames;
 using UnityEngine.Advertisements;
 
 public class MainMenu : MonoBehaviour {
-    private int temp;
+    private int labelFontSize;
 
     private bool SelectMode;
     private bool SelectLevel;
@@ -54,7 +54,7 @@ public class MainMenu : MonoBehaviour {
 
         PlayerPrefs.SetFloat("EneSpeMulti", 1.0f);
 
-        temp = guiSkin.label.fontSize;
+        labelFontSize = guiSkin.label.fontSize;
 
         if (GoogleAnalytics.instance) {
             GoogleAnalytics.instance.LogScreen("Main Menu");
@@ -91,7 +91,7 @@ public class MainMenu : MonoBehaviour {
             GUI.Label(new Rect(TitleRect.x, TitleRect.y + 75, TitleRect.width, TitleRect.height), "Lite");
         }
 
-        GUI.skin.label.fontSize = temp;
+        GUI.skin.label.fontSize = labelFontSize;
 
         GUILayout.BeginArea(ButtonRect);
         if (showGUI) {

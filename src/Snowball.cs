@@ -235,10 +235,10 @@ public class SnowBall : MonoBehaviour
 					GUI.matrix = Matrix4x4.TRS (new Vector3(0, 0, 0), Quaternion.identity, scale);
 					GUI.skin = guiSkin;
 
-					GUIStyle pooseStyle = new GUIStyle(GUI.skin.button);
-					pooseStyle.fontSize = TextChangedSize;
+					GUIStyle popupStyle = new GUIStyle(GUI.skin.button);
+					popupStyle.fontSize = TextChangedSize;
 					if (ScoreTA != 0 && PlayerPrefs.GetInt("TextDynam") == 0)
-							GUI.Label(Score, "+"+ScoreTA, pooseStyle);
+							GUI.Label(Score, "+"+ScoreTA, popupStyle);
 
 					GUI.matrix = svMat;
 	}

@@ -16,7 +16,7 @@ public class SpawnHandler : MonoBehaviour {
     public bool SpawnI;
     public bool SpawnII;
 
-    public delegate void SpeedUpHandler(float isPowerUp);
+    public delegate void SpeedUpHandler(float multiplier);
     public static event SpeedUpHandler onSpeedUp;
 
     public TextMesh words;
@@ -26,8 +26,8 @@ public class SpawnHandler : MonoBehaviour {
 
     private void Awake() {
         for (int I = 0; I < PreSpawnA; I++) {
-            GameObject Column = GameObjectPoolManager.current.CreateObject(Enemies[Random.Range(0, 3)], transform.position, transform.rotation, true);
-            GameObjectPoolManager.current.DestroyObject(Column);
+            GameObject enemy = GameObjectPoolManager.current.CreateObject(Enemies[Random.Range(0, 3)], transform.position, transform.rotation, true);
+            GameObjectPoolManager.current.DestroyObject(enemy);
         }
     }
 
