@@ -198,7 +198,7 @@ public class MainMenu : MonoBehaviour {
             if (success) {
                 Debug.Log("Signed!");
                 SignedIn = true;
-                Social.ReportProgress("ACHIEVEMENT_ID_HELLO", 100.0, (bool successT) => {
+                Social.ReportProgress(HelloAchievement, 100.0, (bool successT) => {
                 });
             } else {
                 Debug.LogWarning("Failed to sign in with Google Play Games.");
